@@ -28,23 +28,31 @@ namespace SocialShareCount
         {
             if (!(String.IsNullOrEmpty(txtWebsite.Text.Trim())) && rbLstSocialType.SelectedIndex > -1)
             {
-                if (String.Compare(rbLstSocialType.SelectedValue, "fb", true) == 0)
+                try
                 {
-                    string faceBookSharingInformationUrl = "http://graph.facebook.com/?id=";
-                    faceBookSharingInformationUrl += txtWebsite.Text;
-                    string faceBookSharingInfoJson = GetSharingInformationJson(faceBookSharingInformationUrl);
-                    FaceBookSharingInfo faceBookSharingInfo = (FaceBookSharingInfo)JsonConvert.DeserializeObject(faceBookSharingInfoJson, typeof(FaceBookSharingInfo));
-                    lblWebsite.Text = faceBookSharingInfo.id;
-                    lblShareCount.Text = faceBookSharingInfo.shares.ToString();
+                    if (String.Compare(rbLstSocialType.SelectedValue, "fb", true) == 0)
+                    {
+                        string faceBookSharingInformationUrl = "http://graph.facebook.com/?id=";
+                        faceBookSharingInformationUrl += Uri.EscapeDataString(txtWebsite.Text);
+                        string faceBookSharingInfoJson = GetSharingInformationJson(faceBookSharingInformationUrl);
+                        FaceBookSharingInfo faceBookSharingInfo = (FaceBookSharingInfo)JsonConvert.DeserializeObject(faceBookSharingInfoJson, typeof(FaceBookSharingInfo));
+                        lblWebsite.Text = faceBookSharingInfo.id;
+                        lblShareCount.Text = faceBookSharingInfo.shares.ToString();
+                    }
+                    else if (String.Compare(rbLstSocialType.SelectedValue, "tw", true) == 0)
+                    {
+                        string twitterSharingInformationUrl = "http://urls.api.twitter.com/1/urls/count.json?url=";
+                        twitterSharingInformationUrl += Uri.EscapeDataString(txtWebsite.Text);
+                        string twitterSharingInfoJson = GetSharingInformationJson(twitterSharingInformationUrl);
+                        TwitterSharingInfo faceBookSharingInfo = (TwitterSharingInfo)JsonConvert.DeserializeObject(twitterSharingInfoJson, typeof(TwitterSharingInfo));
+                        lblWebsite.Text = faceBookSharingInfo.url;
+                        lblShareCount.Text = faceBookSharingInfo.count.ToString();
+                    }
                 }
-                else if (String.Compare(rbLstSocialType.SelectedValue, "tw", true) == 0)
+                catch (WebException ex)
                 {
-                    string twitterSharingInformationUrl = "http://urls.api.twitter.com/1/urls/count.json?url=";
-                    twitterSharingInformationUrl += txtWebsite.Text;
-                    string twitterSharingInfoJson = GetSharingInformationJson(twitterSharingInformationUrl);
-                    TwitterSharingInfo faceBookSharingInfo = (TwitterSharingInfo)JsonConvert.DeserializeObject(twitterSharingInfoJson, typeof(TwitterSharingInfo));
-                    lblWebsite.Text = faceBookSharingInfo.url;
-                    lblShareCount.Text = faceBookSharingInfo.count.ToString();
+                    lblWebsite.Text = string.Empty;
+                    lblShareCount.Text = HttpUtility.HtmlEncode(ex.Message);
                 }
             }
         }

@@ -44,9 +44,9 @@ namespace SocialShareCount
                         string twitterSharingInformationUrl = "http://urls.api.twitter.com/1/urls/count.json?url=";
                         twitterSharingInformationUrl += Uri.EscapeDataString(txtWebsite.Text);
                         string twitterSharingInfoJson = GetSharingInformationJson(twitterSharingInformationUrl);
-                        TwitterSharingInfo faceBookSharingInfo = (TwitterSharingInfo)JsonConvert.DeserializeObject(twitterSharingInfoJson, typeof(TwitterSharingInfo));
-                        lblWebsite.Text = faceBookSharingInfo.url;
-                        lblShareCount.Text = faceBookSharingInfo.count.ToString();
+                        TwitterSharingInfo twitterSharingInfo = (TwitterSharingInfo)JsonConvert.DeserializeObject(twitterSharingInfoJson, typeof(TwitterSharingInfo));
+                        lblWebsite.Text = twitterSharingInfo.url;
+                        lblShareCount.Text = twitterSharingInfo.count.ToString();
                     }
                 }
                 catch (WebException ex)

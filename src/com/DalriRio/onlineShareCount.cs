@@ -61,8 +61,7 @@ namespace SocialShareCount
         {
             string jsonResult = string.Empty;
 
-            Uri faceBookSharedRestServiceUri = new Uri(restApiUrl);
-            var request = WebRequest.Create(faceBookSharedRestServiceUri) as HttpWebRequest;
+            var request = WebRequest.Create(restApiUrl) as HttpWebRequest;
             request.Method = "GET";
             request.ContentType = "text/json";
 
